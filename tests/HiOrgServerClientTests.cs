@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using WELVENO.Net.Api.HiOrgServer.Extensions;
 using Xunit;
 
 namespace WELVENO.Net.Api.HiOrgServer.Tests
@@ -147,6 +148,12 @@ namespace WELVENO.Net.Api.HiOrgServer.Tests
 
 			Assert.IsType<TaskCanceledException>(ex.InnerException);
 			silent.Stop();
+		}
+
+		[Fact]
+		public async Task ReadContentAsStringAsync_NoResponse_YieldsNull()
+		{
+			Assert.Null(await ((HttpResponseMessage)null!).ReadContentAsStringAsync());
 		}
 	}
 }

@@ -13,9 +13,9 @@ namespace WELVENO.Net.Api.HiOrgServer.Extensions
 		/// <param name="cancellationToken">The <see cref="CancellationToken"/>.</param>
 		public static Task<string?> ReadContentAsStringAsync(this HttpResponseMessage response, CancellationToken cancellationToken = default)
 		{
-			// Returns null rather than a task when the response or its content is null.
+			// Yields a null string when the response or its content is null.
 			if (response?.Content == null)
-				return null!;
+				return Task.FromResult<string?>(null);
 
 			return response.Content.ReadAsStringAsync();
 		}
