@@ -235,8 +235,7 @@ namespace WELVENO.Net.Api.HiOrgServer.Utils
 			Expect(';');
 
 			// Decode using Encoding (not ASCII!)
-			string result = Encoding.GetString(valueBytes);
-			return result;
+			return Encoding.GetString(valueBytes);
 		}
 
 		#endregion Private methods
